@@ -5,6 +5,7 @@ using System.Threading;
 
 using Nomoad;
 using Nomoad.Tools;
+using Lorrabex.Tools;
 
 namespace MelriTix
 {
