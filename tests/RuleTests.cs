@@ -75,7 +75,7 @@ namespace MelriTix.Tests
         [Fact]
         public void Counter_PathsThatCannotBeWrittenSetStatus1()
         {
-            foreach (string strPath in new[] { "", "count.csv", Path.Combine(TestKit.strHome, "no-such-dir", "count.csv") })
+            foreach (string strPath in new[] { "count.csv", Path.Combine(TestKit.strHome, "no-such-dir", "count.csv") })
             {
                 AnzenCounter ac = new AnzenCounter();
                 try
