@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Lorrabex.Tools;
 using MelriTix.OriginalCalendar;
 using Xunit;
 
@@ -117,19 +116,13 @@ namespace MelriTix.Tests
         public void Job4_CounterWritesCountsAndDateToTheCsvInShiftJis()
         {
             string strCsv = TestKit.mTempCsv();
-            AnzenCounter ac = new AnzenCounter();
-            try
+            TestKit.mRunCounter(TestKit.mParams(10, strCsv, 3), new CountExclusionList(), ac =>
             {
-                Assert.Equal(0, ac.mPrepareAndStart(TestKit.mParams(10, strCsv, 3), new CountExclusionList(), new CountExclusionList(), new CountExclusionList()));
                 string[] rows = TestKit.mWaitCsvRows(strCsv, r => r[0] == "010,000,000");
                 Assert.Equal(TestKit.mDateRow(), rows[1]);
                 Assert.Equal("", rows[2]);
                 Assert.Equal(0, ac.mGetStatus());
-            }
-            finally
-            {
-                ac.Dispose();
-            }
+            });
         }
 
         [Fact]
@@ -224,16 +217,7 @@ namespace MelriTix.Tests
                 string strCsv = TestKit.mTempCsv();
                 AnzenParameter ap = TestKit.mParams(60, strCsv, 1);
                 ap.mSetExclusionDateSet(1, CountExclusionDateSet.Set_A);
-                AnzenCounter ac = new AnzenCounter();
-                try
-                {
-                    ac.mPrepareAndStart(ap, celA, new CountExclusionList(), new CountExclusionList());
-                    TestKit.mWaitCsvRows(strCsv, rows => rows[0] == "59,0,0");
-                }
-                finally
-                {
-                    ac.Dispose();
-                }
+                TestKit.mRunCounter(ap, celA, ac => TestKit.mWaitCsvRows(strCsv, rows => rows[0] == "59,0,0"));
             }
             finally
             {
@@ -249,16 +233,13 @@ namespace MelriTix.Tests
             string strCsv = TestKit.mTempCsv();
             AnzenParameter ap = TestKit.mParams(-5, strCsv, 1);
             ap.mSetCountDirection(1, CountDirection.CountDown);
-            AnzenCounter ac = new AnzenCounter();
             try
             {
-                ac.mPrepareAndStart(ap, new CountExclusionList(), new CountExclusionList(), new CountExclusionList());
                 int iLeft = (int)Math.Ceiling((DateTime.Today.AddDays(5) - DateTime.Now).TotalDays);
-                TestKit.mWaitCsvRows(strCsv, rows => rows[0] == iLeft + ",0,0");
+                TestKit.mRunCounter(ap, new CountExclusionList(), ac => TestKit.mWaitCsvRows(strCsv, rows => rows[0] == iLeft + ",0,0"));
             }
             finally
             {
-                ac.Dispose();
                 SwitchFuse.bDISABLE_COUNTDIRECTION = bSwitch;
             }
         }

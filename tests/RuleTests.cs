@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using System.Windows.Forms;
 using MelriTix.OriginalCalendar;
 using Xunit;
 
@@ -77,17 +76,11 @@ namespace MelriTix.Tests
         {
             foreach (string strPath in new[] { "count.csv", Path.Combine(TestKit.strHome, "no-such-dir", "count.csv") })
             {
-                AnzenCounter ac = new AnzenCounter();
-                try
+                TestKit.mRunCounter(TestKit.mParams(1, strPath, 1), new CountExclusionList(), ac =>
                 {
-                    ac.mPrepareAndStart(TestKit.mParams(1, strPath, 1), new CountExclusionList(), new CountExclusionList(), new CountExclusionList());
                     for (int i = 0; i < 30 && ac.mGetStatus() != 1; i++) System.Threading.Thread.Sleep(100);
                     Assert.Equal(1, ac.mGetStatus());
-                }
-                finally
-                {
-                    ac.Dispose();
-                }
+                });
             }
         }
 
@@ -98,16 +91,7 @@ namespace MelriTix.Tests
             AnzenParameter ap = TestKit.mParams(30, strCsv, 7);
             ap.mSetIsStopCount(1, true);
             ap.mSetStopDateTime(1, DateTime.Today.AddDays(-18).ToString("yyyyMMdd"), 0);
-            AnzenCounter ac = new AnzenCounter();
-            try
-            {
-                ac.mPrepareAndStart(ap, new CountExclusionList(), new CountExclusionList(), new CountExclusionList());
-                TestKit.mWaitCsvRows(strCsv, rows => rows[0] == "12,0,0");
-            }
-            finally
-            {
-                ac.Dispose();
-            }
+            TestKit.mRunCounter(ap, new CountExclusionList(), ac => TestKit.mWaitCsvRows(strCsv, rows => rows[0] == "12,0,0"));
         }
 
         [Fact]

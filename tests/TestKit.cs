@@ -124,6 +124,23 @@ namespace MelriTix.Tests
             return ap;
         }
 
+        /// <summary>
+        /// Starts a counter on ap with celA as set A, runs check on it, then stops it.
+        /// </summary>
+        public static void mRunCounter(AnzenParameter ap, CountExclusionList celA, Action<AnzenCounter> check)
+        {
+            AnzenCounter ac = new AnzenCounter();
+            try
+            {
+                Assert.Equal(0, ac.mPrepareAndStart(ap, celA, new CountExclusionList(), new CountExclusionList()));
+                check(ac);
+            }
+            finally
+            {
+                ac.Dispose();
+            }
+        }
+
         public static string mDateRow()
         {
             DateTime dt = DateTime.Now;
