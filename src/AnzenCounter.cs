@@ -432,6 +432,13 @@ namespace MelriTix
         public int mPrepareAndStart(AnzenParameter InAnzenParam,
                                         CountExclusionList InExclusionListA, CountExclusionList InExclusionListB, CountExclusionList InExclusionListC)
         {
+            // A second call while the loop runs changes nothing that the running thread reads.
+            if (threadCountLoop != null)
+            {
+                Debug.mWriteComment(Debug.enSpace.Warning, "AnzenCounter.mPrepare thread is already started.");
+                return 1;
+            }
+
             // Cleared before starting, so a new loop does not exit at its first check.
             bForceFinishFlag = false;
 
@@ -634,14 +641,6 @@ namespace MelriTix
             //---------------　以下共通　---------------
             iStatus = 0;
 
-            // All the parameters above have already been overwritten before this check. A second
-            // call while the loop runs still changes what the running thread reads, and it returns
-            // 1.
-            if (threadCountLoop != null)
-            {
-                Debug.mWriteComment(Debug.enSpace.Warning, "AnzenCounter.mPrepare thread is already started.");
-                return 1;
-            }
             // スレッドをスタートする
             threadCountLoop = new Thread(new ThreadStart(_mCheckCount));
             threadCountLoop.Name = "CounterThread";

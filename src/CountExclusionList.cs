@@ -391,9 +391,11 @@ namespace MelriTix
             string eName = XMLRead.mGetXMLElementName(elem);
             if (eName == XmlId.LB_Root)
             {
+                // Read into a new list, so a failure leaves this one as it was.
+                CountExclusionList celRead = new CountExclusionList();
                 try
                 {
-                    _mSetFromXmlElement(elem);
+                    celRead._mSetFromXmlElement(elem);
                 }
                 catch (XmlDataVersionException ex)
                 {
@@ -407,6 +409,7 @@ namespace MelriTix
                     xmlDoc = null;
                     return 1;
                 }
+                this.mCopy(celRead);
             }
             else
             {

@@ -95,8 +95,8 @@ namespace MelriTix
 
         private int _mImport()
         {
-            // The user confirms before a file is chosen. A failed load after this may already have
-            // cleared the dates, as mLoadFromFile allows.
+            // The user confirms before a file is chosen. A failed load after this leaves the dates
+            // as they were.
             if (DialogResult.Yes != MessageBox.Show("カウント除外日のインポートを行うと現在設定されている除外日がクリアされます。続行しますか？",
                 "確認", MessageBoxButtons.YesNo, MessageBoxIcon.None, MessageBoxDefaultButton.Button2))
             {

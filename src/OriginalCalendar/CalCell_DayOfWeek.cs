@@ -127,6 +127,8 @@ namespace MelriTix.OriginalCalendar
 
             font.Dispose();
 
+            fontBrush.Dispose();
+
             format.Dispose();
 
 
