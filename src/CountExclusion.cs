@@ -61,7 +61,7 @@ namespace MelriTix
             return new CountExclusion(this);
         }
 
-        public bool mComfirmEqual(CountExclusion Object)
+        public bool mConfirmEqual(CountExclusion Object)
         {
             // Unlike mCompareIndex, this compares the full DateTime, so two times on the same day
             // are not equal here.

@@ -76,7 +76,7 @@ namespace MelriTix
         /// been checked first and on both lists holding dates in the same order, so the comparison
         /// depends on order.
         /// </summary>
-        public bool mComfirmEqual(CountExclusionList Object)
+        public bool mConfirmEqual(CountExclusionList Object)
         {
             if (this.strTitle != Object.strTitle)
             {
@@ -100,7 +100,7 @@ namespace MelriTix
                 excl1 = (CountExclusion)ptr1.Data;
                 excl2 = (CountExclusion)ptr2.Data;
 
-                if (excl1.mComfirmEqual(excl2) == false)
+                if (excl1.mConfirmEqual(excl2) == false)
                 {
                     return false;
                 }

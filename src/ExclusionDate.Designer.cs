@@ -22,7 +22,7 @@ namespace MelriTix
         private void InitializeComponent()
         {
             this.ehElemHostCal = new System.Windows.Forms.Integration.ElementHost();
-            this.btInport = new System.Windows.Forms.Button();
+            this.btImport = new System.Windows.Forms.Button();
             this.lbCalendarTitle = new System.Windows.Forms.Label();
             this.tbCalendarTitle = new System.Windows.Forms.TextBox();
             this.btExport = new System.Windows.Forms.Button();
@@ -42,15 +42,15 @@ namespace MelriTix
             this.ehElemHostCal.Text = "elementHost1";
             this.ehElemHostCal.Child = null;
             // 
-            // btInport
+            // btImport
             // 
-            this.btInport.Location = new System.Drawing.Point(12, 392);
-            this.btInport.Name = "btInport";
-            this.btInport.Size = new System.Drawing.Size(134, 23);
-            this.btInport.TabIndex = 10;
-            this.btInport.Text = "インポート(&I)";
-            this.btInport.UseVisualStyleBackColor = true;
-            this.btInport.Click += new System.EventHandler(this.btInport_Click);
+            this.btImport.Location = new System.Drawing.Point(12, 392);
+            this.btImport.Name = "btImport";
+            this.btImport.Size = new System.Drawing.Size(134, 23);
+            this.btImport.TabIndex = 10;
+            this.btImport.Text = "インポート(&I)";
+            this.btImport.UseVisualStyleBackColor = true;
+            this.btImport.Click += new System.EventHandler(this.btImport_Click);
             // 
             // lbCalendarTitle
             // 
@@ -131,7 +131,7 @@ namespace MelriTix
             this.Controls.Add(this.btExport);
             this.Controls.Add(this.tbCalendarTitle);
             this.Controls.Add(this.lbCalendarTitle);
-            this.Controls.Add(this.btInport);
+            this.Controls.Add(this.btImport);
             this.Controls.Add(this.ehElemHostCal);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -151,7 +151,7 @@ namespace MelriTix
         #endregion
 
         private System.Windows.Forms.Integration.ElementHost ehElemHostCal;
-        private System.Windows.Forms.Button btInport;
+        private System.Windows.Forms.Button btImport;
         private System.Windows.Forms.Label lbCalendarTitle;
         private System.Windows.Forms.TextBox tbCalendarTitle;
         private System.Windows.Forms.Button btExport;

@@ -192,7 +192,7 @@ namespace MelriTix
 
         private int _mCheckModify()
         {
-            if (this.ExclusionList.mComfirmEqual(this.ExclusionList_Old))
+            if (this.ExclusionList.mConfirmEqual(this.ExclusionList_Old))
             {
                 return 0;
             }
@@ -244,7 +244,7 @@ namespace MelriTix
 
         }
 
-        private void btInport_Click(object sender, EventArgs e)
+        private void btImport_Click(object sender, EventArgs e)
         {
             this._mImport();
         }

@@ -28,7 +28,7 @@ namespace MelriTix
         CountExclusionList ExclusionListB = null;
         CountExclusionList ExclusionListC = null;
 
-        private class Cbx_Item_CountExclusionDateDet
+        private class Cbx_Item_CountExclusionDateSet
         {
             public CountExclusionDateSet cexExclusionDateSet = CountExclusionDateSet.None;
             public string strItemName = "";
@@ -113,7 +113,7 @@ namespace MelriTix
             this.cbxExclusionDate3.Items.Clear();
 
             {
-                Cbx_Item_CountExclusionDateDet newItem = new Cbx_Item_CountExclusionDateDet();
+                Cbx_Item_CountExclusionDateSet newItem = new Cbx_Item_CountExclusionDateSet();
                 newItem.cexExclusionDateSet = CountExclusionDateSet.None;
                 newItem.strItemName = "除外日なし";
                 this.cbxExclusionDate.Items.Add(newItem);
@@ -121,7 +121,7 @@ namespace MelriTix
                 this.cbxExclusionDate3.Items.Add(newItem);
             }
             {
-                Cbx_Item_CountExclusionDateDet newItem = new Cbx_Item_CountExclusionDateDet();
+                Cbx_Item_CountExclusionDateSet newItem = new Cbx_Item_CountExclusionDateSet();
                 newItem.cexExclusionDateSet = CountExclusionDateSet.Set_A;
                 newItem.strItemName = "除外日設定A";
                 this.cbxExclusionDate.Items.Add(newItem);
@@ -129,7 +129,7 @@ namespace MelriTix
                 this.cbxExclusionDate3.Items.Add(newItem);
             }
             {
-                Cbx_Item_CountExclusionDateDet newItem = new Cbx_Item_CountExclusionDateDet();
+                Cbx_Item_CountExclusionDateSet newItem = new Cbx_Item_CountExclusionDateSet();
                 newItem.cexExclusionDateSet = CountExclusionDateSet.Set_B;
                 newItem.strItemName = "除外日設定B";
                 this.cbxExclusionDate.Items.Add(newItem);
@@ -137,7 +137,7 @@ namespace MelriTix
                 this.cbxExclusionDate3.Items.Add(newItem);
             }
             {
-                Cbx_Item_CountExclusionDateDet newItem = new Cbx_Item_CountExclusionDateDet();
+                Cbx_Item_CountExclusionDateSet newItem = new Cbx_Item_CountExclusionDateSet();
                 newItem.cexExclusionDateSet = CountExclusionDateSet.Set_C;
                 newItem.strItemName = "除外日設定C";
                 this.cbxExclusionDate.Items.Add(newItem);
@@ -289,7 +289,7 @@ namespace MelriTix
             int iTargetIndex = -1;
             for (int iCx = 0; iCx < cbxTar.Items.Count; iCx++)
             {
-                if (((Cbx_Item_CountExclusionDateDet)(cbxTar.Items[iCx])).cexExclusionDateSet == cex)
+                if (((Cbx_Item_CountExclusionDateSet)(cbxTar.Items[iCx])).cexExclusionDateSet == cex)
                 {
                     iTargetIndex = iCx;
                     break;
@@ -571,7 +571,7 @@ namespace MelriTix
             if (selectedIndex == -1) return;
 
             CountExclusionDateSet cexExclusionDateSet;
-            cexExclusionDateSet = ((Cbx_Item_CountExclusionDateDet)(this.cbxExclusionDate.Items[selectedIndex])).cexExclusionDateSet;
+            cexExclusionDateSet = ((Cbx_Item_CountExclusionDateSet)(this.cbxExclusionDate.Items[selectedIndex])).cexExclusionDateSet;
 
             this.AnzenParams.mSetExclusionDateSet(1, cexExclusionDateSet);
         }
@@ -608,7 +608,7 @@ namespace MelriTix
             if (selectedIndex == -1) return;
 
             CountExclusionDateSet cexExclusionDateSet;
-            cexExclusionDateSet = ((Cbx_Item_CountExclusionDateDet)(this.cbxExclusionDate2.Items[selectedIndex])).cexExclusionDateSet;
+            cexExclusionDateSet = ((Cbx_Item_CountExclusionDateSet)(this.cbxExclusionDate2.Items[selectedIndex])).cexExclusionDateSet;
 
             this.AnzenParams.mSetExclusionDateSet(2, cexExclusionDateSet);
         }
@@ -645,7 +645,7 @@ namespace MelriTix
             if (selectedIndex == -1) return;
 
             CountExclusionDateSet cexExclusionDateSet;
-            cexExclusionDateSet = ((Cbx_Item_CountExclusionDateDet)(this.cbxExclusionDate3.Items[selectedIndex])).cexExclusionDateSet;
+            cexExclusionDateSet = ((Cbx_Item_CountExclusionDateSet)(this.cbxExclusionDate3.Items[selectedIndex])).cexExclusionDateSet;
 
             this.AnzenParams.mSetExclusionDateSet(3, cexExclusionDateSet);
         }

@@ -42,15 +42,15 @@ namespace MelriTix.Tests
 
             CountExclusionList back = new CountExclusionList();
             Assert.Equal(0, back.mLoadFromFile(strPath));
-            Assert.True(back.mComfirmEqual(cel));
+            Assert.True(back.mConfirmEqual(cel));
 
             File.WriteAllText(strPath, strXml.Replace("version=\"0001\"", "version=\"0002\""));
             Assert.Equal(2, back.mLoadFromFile(strPath));
-            Assert.True(back.mComfirmEqual(cel));
+            Assert.True(back.mConfirmEqual(cel));
             File.WriteAllText(strPath, "<Other version=\"0001\" />");
             Assert.Equal(1, back.mLoadFromFile(strPath));
             Assert.Equal(1, back.mLoadFromFile(strPath + ".missing"));
-            Assert.True(back.mComfirmEqual(cel));
+            Assert.True(back.mConfirmEqual(cel));
         }
 
         [Fact]

@@ -21,7 +21,7 @@ namespace MelriTix.OriginalCalendar
         /// <summary>
         /// The displayed month is clamped to the range January 1960 through December 2100.
         /// </summary>
-        private const int iMAX_YAER = 2100;
+        private const int iMAX_YEAR = 2100;
 
         /// <summary>
         /// The layout is in design units and is scaled to the picture box. It uses 7 columns of 23
@@ -342,8 +342,8 @@ namespace MelriTix.OriginalCalendar
                 dtNewMonthDate = new DateTime( iMIN_YEAR, 1, 1 );
             }
             else
-            if( iMAX_YAER < dtNewMonthDate.Year ) {
-                dtNewMonthDate = new DateTime( iMAX_YAER, 12, 1 );
+            if( iMAX_YEAR < dtNewMonthDate.Year ) {
+                dtNewMonthDate = new DateTime( iMAX_YEAR, 12, 1 );
             }
 
             _mCreateCalendar( dtNewMonthDate );
