@@ -236,9 +236,9 @@ namespace MelriTix
             TextDataRecordTools.mGetCSVTextFromTextDataRecord(tdrsDataRecords, 100, 100, ref strText);
 
             // テキストファイルに書き込む
-            Byte[] field = null;
+            Byte[] byCsvData = null;
             // Shift-JIS is applied to the whole text, so each full-width digit takes two bytes.
-            field = Encoding.GetEncoding("shift_jis").GetBytes(strText);
+            byCsvData = Encoding.GetEncoding("shift_jis").GetBytes(strText);
             // ファイルを新規作成
             FileStream fsFileStream = null;
             try
@@ -250,26 +250,26 @@ namespace MelriTix
             catch (Exception e)
             {
                 Debug.mWriteComment(Debug.enSpace.Error, "AnzenCounter._mSaveCSVFile fsFileStream is not open. ->" + e.Message);
-                field = null;
+                byCsvData = null;
                 return 1;
             }
-            if (field != null)
+            if (byCsvData != null)
             {
                 // ファイルに書き込む
                 try
                 {
-                    fsFileStream.Write(field, 0, field.Length);
+                    fsFileStream.Write(byCsvData, 0, byCsvData.Length);
                 }
                 catch (Exception e)
                 {
                     Debug.mWriteComment(Debug.enSpace.Error, "AnzenCounter._mSaveCSVFile fsFileStream.Write is error. ->" + e.Message);
-                    field = null;
+                    byCsvData = null;
                     fsFileStream.Close();
                     fsFileStream.Dispose();
                     fsFileStream = null;
                     return 1;
                 }
-                field = null;
+                byCsvData = null;
             }
             fsFileStream.Close();
             fsFileStream.Dispose();
@@ -481,8 +481,8 @@ namespace MelriTix
             }
 
             // カウント方向
-            CountDirection iCountDirection = InAnzenParam.mGetCountDirection(1);
-            if (iCountDirection == CountDirection.CountDown)
+            CountDirection cdCountDirection = InAnzenParam.mGetCountDirection(1);
+            if (cdCountDirection == CountDirection.CountDown)
             {
                 bCountdown = true;
             }
@@ -492,8 +492,8 @@ namespace MelriTix
             }
 
             // 除外日設定
-            CountExclusionDateSet iCountExclusionDateSet = InAnzenParam.mGetExclusionDateSet(1);
-            switch (iCountExclusionDateSet)
+            CountExclusionDateSet cexExclusionDateSet = InAnzenParam.mGetExclusionDateSet(1);
+            switch (cexExclusionDateSet)
             {
                 case CountExclusionDateSet.None:
                     ExclusionList.mInitialize();
@@ -542,8 +542,8 @@ namespace MelriTix
             }
 
             // カウント方向
-            CountDirection iCountDirection2 = InAnzenParam.mGetCountDirection(2);
-            if (iCountDirection2 == CountDirection.CountDown)
+            CountDirection cdCountDirection2 = InAnzenParam.mGetCountDirection(2);
+            if (cdCountDirection2 == CountDirection.CountDown)
             {
                 bCountdown_2 = true;
             }
@@ -553,8 +553,8 @@ namespace MelriTix
             }
 
             // 除外日設定
-            CountExclusionDateSet iCountExclusionDateSet2 = InAnzenParam.mGetExclusionDateSet(2);
-            switch (iCountExclusionDateSet2)
+            CountExclusionDateSet cexExclusionDateSet2 = InAnzenParam.mGetExclusionDateSet(2);
+            switch (cexExclusionDateSet2)
             {
                 case CountExclusionDateSet.None:
                     ExclusionList_2.mInitialize();
@@ -603,8 +603,8 @@ namespace MelriTix
             }
 
             // カウント方向
-            CountDirection iCountDirection3 = InAnzenParam.mGetCountDirection(3);
-            if (iCountDirection3 == CountDirection.CountDown)
+            CountDirection cdCountDirection3 = InAnzenParam.mGetCountDirection(3);
+            if (cdCountDirection3 == CountDirection.CountDown)
             {
                 bCountdown_3 = true;
             }
@@ -614,8 +614,8 @@ namespace MelriTix
             }
 
             // 除外日設定
-            CountExclusionDateSet iCountExclusionDateSet3 = InAnzenParam.mGetExclusionDateSet(3);
-            switch (iCountExclusionDateSet3)
+            CountExclusionDateSet cexExclusionDateSet3 = InAnzenParam.mGetExclusionDateSet(3);
+            switch (cexExclusionDateSet3)
             {
                 case CountExclusionDateSet.None:
                     ExclusionList_3.mInitialize();

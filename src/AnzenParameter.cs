@@ -294,11 +294,11 @@ namespace MelriTix
         /// <returns>正常の場合は戻り値0、異常の場合は0 以外</returns>
         public int mSetStopDateTime(int iCounterNo, string strYYYYMMDD, int iHH)
         {
-        bool bForSkip = false;
+        bool bReset = false;
 
             // 停止時刻リセットの条件を満たすか？
             if ((strYYYYMMDD == "") && (iHH == 0)) {
-                bForSkip = true; // リセット可能
+                bReset = true; // リセット可能
             } else {
 
                 if (string.IsNullOrEmpty(strYYYYMMDD)) { // NULL or empty
@@ -314,7 +314,7 @@ namespace MelriTix
             }
 
             if (iCounterNo == 1) {
-                if (bForSkip == false) {
+                if (bReset == false) {
                     strStopYYYYMMDD = strYYYYMMDD; // 記録
                     iStopHour = iHH; // 記録
                 } else {
@@ -323,7 +323,7 @@ namespace MelriTix
                 }
             }
             else if(iCounterNo == 2) {
-                if (bForSkip == false) {
+                if (bReset == false) {
                     strStopYYYYMMDD_2 = strYYYYMMDD; // 記録
                     iStopHour_2       = iHH; // 記録
                 } else {
@@ -332,7 +332,7 @@ namespace MelriTix
                 }
             }
             else if (iCounterNo == 3) {
-                if (bForSkip == false) {
+                if (bReset == false) {
                     strStopYYYYMMDD_3 = strYYYYMMDD; // 記録
                     iStopHour_3 = iHH; // 記録
                 } else {
@@ -559,7 +559,7 @@ namespace MelriTix
             /// These strings are the names stored in settings.xml. Renaming one means existing
             /// files no longer supply that value on load.
             /// </summary>
-            public const string MLB = "AnzenParams"; // LB
+            public const string LB_Root = "AnzenParams";
 
             /// <summary>
             /// VersionID and SubVersionID share the text "version" but sit on different elements:
@@ -680,9 +680,9 @@ namespace MelriTix
         {
             try
             {
-                string s = "";
-                s = XMLRead.mGetXMLAttValue(InElem, XmlId.VersionID, s);
-                if (s == XmlId.Version_01)
+                string strVersion = "";
+                strVersion = XMLRead.mGetXMLAttValue(InElem, XmlId.VersionID, strVersion);
+                if (strVersion == XmlId.Version_01)
                 {
                     // mInitialize runs only after the root version matches. A file with another
                     // root version therefore leaves the current values untouched. Any later
@@ -700,9 +700,9 @@ namespace MelriTix
                         // the method returns 0 with default values.
                         if (XMLRead.mGetXMLIDValue(ElemCountStartParam) == XmlId.ID_CountStartParam)
                         {
-                            string sbuk = "";
-                            sbuk = XMLRead.mGetXMLAttValue(ElemCountStartParam, XmlId.SubVersionID, sbuk);
-                            if (sbuk == XmlId.SubVersion_01) {
+                            string strSubVersion = "";
+                            strSubVersion = XMLRead.mGetXMLAttValue(ElemCountStartParam, XmlId.SubVersionID, strSubVersion);
+                            if (strSubVersion == XmlId.SubVersion_01) {
                                 // Each read passes the field that mInitialize just reset as the
                                 // third argument, so a value absent from the file is read against
                                 // that default.
@@ -878,7 +878,7 @@ namespace MelriTix
             XmlElement ElemAnzen;
 
             // アンゼン・パラメータ・エレメント
-            ElemAnzen = Doc.CreateElement(XmlId.MLB);
+            ElemAnzen = Doc.CreateElement(XmlId.LB_Root);
             // The return value is ignored; failures arrive here only as exceptions.
             mGetXmlElement(Doc, ElemAnzen);
             Doc.AppendChild(ElemAnzen);

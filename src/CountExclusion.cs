@@ -111,12 +111,12 @@ namespace MelriTix
                 // Resets the date first, so a missing or unparsable attribute leaves 2000-12-12
                 // rather than the previous value.
                 this.mInitialize();
-                string xxString = "";
+                string strExDate = "";
 
-                xxString = XMLRead.mGetXMLAttValue(InElem, XmlId.s_date, xxString);
+                strExDate = XMLRead.mGetXMLAttValue(InElem, XmlId.s_date, strExDate);
                 // Appending "000000" turns the stored yyyyMMdd value into a full timestamp at
                 // midnight, e.g. "20240305" becomes "20240305000000".
-                MP.mGetDateTime(xxString+"000000", ref dtDate);
+                MP.mGetDateTime(strExDate+"000000", ref dtDate);
             }
             catch(Exception e)
             {

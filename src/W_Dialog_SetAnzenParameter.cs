@@ -417,10 +417,10 @@ namespace MelriTix
                 newStopDateStrYMD = newStopDateStr.Substring(0, 8);
             }
 
-            int newStopDateHHStr = 0;
+            int newStopDateHH = 0;
             if (newStopDateStr.Length >= 10)
             {
-                int.TryParse(newStopDateStr.Substring(8, 2), out newStopDateHHStr);
+                int.TryParse(newStopDateStr.Substring(8, 2), out newStopDateHH);
             }
 
             /* カウンター1 */
@@ -435,7 +435,7 @@ namespace MelriTix
                 if (!this.OldAnzenParams.mGetIsStopCount(1))
                 {
                     /* 以前はカウントしてなかった */
-                    this.AnzenParams.mSetStopDateTime(1, newStopDateStrYMD, newStopDateHHStr);
+                    this.AnzenParams.mSetStopDateTime(1, newStopDateStrYMD, newStopDateHH);
                 }
                 else
                 {
@@ -455,7 +455,7 @@ namespace MelriTix
                 if (!this.OldAnzenParams.mGetIsStopCount(2))
                 {
                     /* 以前はカウントしてなかった */
-                    this.AnzenParams.mSetStopDateTime(2, newStopDateStrYMD, newStopDateHHStr);
+                    this.AnzenParams.mSetStopDateTime(2, newStopDateStrYMD, newStopDateHH);
                 }
                 else
                 {
@@ -475,7 +475,7 @@ namespace MelriTix
                 if (!this.OldAnzenParams.mGetIsStopCount(3))
                 {
                     /* 以前はカウントしてなかった */
-                    this.AnzenParams.mSetStopDateTime(3, newStopDateStrYMD, newStopDateHHStr);
+                    this.AnzenParams.mSetStopDateTime(3, newStopDateStrYMD, newStopDateHH);
                 }
                 else
                 {

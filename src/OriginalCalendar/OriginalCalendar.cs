@@ -129,11 +129,11 @@ namespace MelriTix.OriginalCalendar
             // next year at 149.
             int	iBtnPrvYrPosX = 73;
             int	iBtnPrvYrPosY = 4;
-            int	iBtnPrvMlPosX = iBtnPrvYrPosX + iBtnYr_Width;
-            int	iBtnPrvMlPosY = 4;
-            int	iBtnNxtMlPosX = 126;
-            int	iBtnNxtMlPosY = 4;
-            int	iBtnNxtYrPosX = iBtnNxtMlPosX + iBtn_Width;
+            int	iBtnPrvMoPosX = iBtnPrvYrPosX + iBtnYr_Width;
+            int	iBtnPrvMoPosY = 4;
+            int	iBtnNxtMoPosX = 126;
+            int	iBtnNxtMoPosY = 4;
+            int	iBtnNxtYrPosX = iBtnNxtMoPosX + iBtn_Width;
             int	iBtnNxtYrPosY = 4;
 
             OpKind	okPrevMonth = OpKind.PreviousMonth;
@@ -150,7 +150,7 @@ namespace MelriTix.OriginalCalendar
             cellOpPrevMonth.mSetOp( okPrevMonth, bmpPrevMonth );
             cellOpPrevMonth.mSetIndex( iIndex++ );
             cellOpPrevMonth.mSetDimensions(
-                (float)iBtnPrvMlPosX * fScaleW, (float)iBtnPrvMlPosY * fScaleH,
+                (float)iBtnPrvMoPosX * fScaleW, (float)iBtnPrvMoPosY * fScaleH,
                 (float)iBtn_Width * fScaleW, (float)iBtn_Height * fScaleH );
 
             CalCells.mAddDataToTail( cellOpPrevMonth );
@@ -159,7 +159,7 @@ namespace MelriTix.OriginalCalendar
             cellOpNextMonth.mSetOp( okNextMonth, bmpNextMonth );
             cellOpNextMonth.mSetIndex( iIndex++ );
             cellOpNextMonth.mSetDimensions(
-                (float)iBtnNxtMlPosX * fScaleW, (float)iBtnNxtMlPosY * fScaleH,
+                (float)iBtnNxtMoPosX * fScaleW, (float)iBtnNxtMoPosY * fScaleH,
                 (float)iBtn_Width * fScaleW, (float)iBtn_Height * fScaleH );
 
             CalCells.mAddDataToTail( cellOpNextMonth );
@@ -273,10 +273,10 @@ namespace MelriTix.OriginalCalendar
             //  日付ボタンを設定する
 
             for( int i=0; i<42; i++ ) {
-                int iColl = i%7;
+                int iColumn = i%7;
                 int iLine = i/7;
 
-                int iCellPosX = iW_Padding + iW_CalCell * iColl;
+                int iCellPosX = iW_Padding + iW_CalCell * iColumn;
                 // Day rows start at row 2, below the caption and the headings.
                 int iCellPosY = iH_Padding + ( iH_CalCell * ( iLine + 2 ) );
 
