@@ -236,9 +236,8 @@ namespace MelriTix
             TextDataRecordTools.mGetCSVTextFromTextDataRecord(tdrsDataRecords, 100, 100, ref strText);
 
             // テキストファイルに書き込む
-            Byte[] byCsvData = null;
             // Shift-JIS is applied to the whole text, so each full-width digit takes two bytes.
-            byCsvData = Encoding.GetEncoding("shift_jis").GetBytes(strText);
+            Byte[] byCsvData = Encoding.GetEncoding("shift_jis").GetBytes(strText);
             // ファイルを新規作成
             FileStream fsFileStream = null;
             try

@@ -829,10 +829,7 @@ namespace MelriTix
             }
             else
             {
-                XmlElement XmlIn;
-                XmlIn = Doc_Settings.DocumentElement;
-
-                r = mSetFromXmlElement(XmlIn);
+                r = mSetFromXmlElement(Doc_Settings.DocumentElement);
                 if (r != 0)
                 {
                     // On 2 the fields stay as mSetFromXmlElement left them, reset or partly

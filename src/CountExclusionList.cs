@@ -452,8 +452,7 @@ namespace MelriTix
             xmlDoc.AppendChild(rootElement);
 
 
-            string strFilePath_new = strFilePath;
-            string strDirectory = FilePath.mGetDirectoryPathFromFilePath(strFilePath_new);
+            string strDirectory = FilePath.mGetDirectoryPathFromFilePath(strFilePath);
 
             System.IO.DirectoryInfo di;
 
@@ -482,7 +481,7 @@ namespace MelriTix
 
             try
             {
-                xmlDoc.Save(strFilePath_new);
+                xmlDoc.Save(strFilePath);
             }
             catch (Exception ex)
             {

@@ -185,10 +185,7 @@ namespace MelriTix
             {
                 newExclusionDate.mPrepare(strTitle, exclusionList);
 
-                DialogResult dr;
-
-                dr = newExclusionDate.ShowDialog();
-                if (dr != DialogResult.OK)
+                if (newExclusionDate.ShowDialog() != DialogResult.OK)
                 {
                     newExclusionDate.Dispose();
                     return 0;
@@ -200,10 +197,8 @@ namespace MelriTix
             }
 
 
-            int rt=0;
             /* 除外日設定を保存 */
-            rt = exclusionList.mSaveToFile(strExclusionListFilePath);
-            if ( rt != 0)
+            if (exclusionList.mSaveToFile(strExclusionListFilePath) != 0)
             {
                 /* 除外日設定の保存に失敗 */
                 MessageBox.Show("カウント除外日設定の保存に失敗しました。", "エラー");
@@ -250,9 +245,7 @@ namespace MelriTix
                 strStartDateYYYYMMDD = strStartDateYYYYMMDD.Substring(0, 8);
             }
 
-            int iStartHH = (int)iStartHour;
-
-            this.AnzenParams.mSetStartDateTime(iCounterNo, strStartDateYYYYMMDD, iStartHH);
+            this.AnzenParams.mSetStartDateTime(iCounterNo, strStartDateYYYYMMDD, iStartHour);
 
             return 0;
         }
@@ -334,16 +327,13 @@ namespace MelriTix
             this.nudStartHour3.Value = startHour3;
 
             /* Counter 1 情報 */
-            bool bIsStopCount = AnzenParams.mGetIsStopCount(1);
-            this.cbStopCount.Checked = bIsStopCount;
+            this.cbStopCount.Checked = AnzenParams.mGetIsStopCount(1);
 
             /* Counter 2 情報 */
-            bool bIsStopCount2 = AnzenParams.mGetIsStopCount(2);
-            this.cbStopCount2.Checked = bIsStopCount2;
+            this.cbStopCount2.Checked = AnzenParams.mGetIsStopCount(2);
 
             /* Counter 3 情報 */
-            bool bIsStopCount3 = AnzenParams.mGetIsStopCount(3);
-            this.cbStopCount3.Checked = bIsStopCount3;
+            this.cbStopCount3.Checked = AnzenParams.mGetIsStopCount(3);
 
             /* カウント方向 */
             _mSub_SetToControl_SetCountDirection(this.cbxCountDirection, AnzenParams.mGetCountDirection(1));
@@ -356,9 +346,7 @@ namespace MelriTix
             _mSub_SetToControl_SetExclusionDate(this.cbxExclusionDate3, AnzenParams.mGetExclusionDateSet(3));
 
             /* CSV出力ファイルパス */
-            string strInCsvPath;
-            strInCsvPath = AnzenParams.mGetCsvPath();
-            this.lbCsvPath.Text = strInCsvPath;
+            this.lbCsvPath.Text = AnzenParams.mGetCsvPath();
 
             /* カウンター出力最小桁数 */
             int iCounterDigiMinNum = AnzenParams.mGetCounterDigiMinNum();
@@ -374,8 +362,7 @@ namespace MelriTix
             }
 
             /* カウンター全角出力 */
-            bool bFullCharCount = AnzenParams.mGetFullCharCount();
-            this.cbFullCharCount.Checked = bFullCharCount;
+            this.cbFullCharCount.Checked = AnzenParams.mGetFullCharCount();
 
 
             return 0;
@@ -556,7 +543,7 @@ namespace MelriTix
 
         private void cbxCountDirection_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = (int)this.cbxCountDirection.SelectedIndex;
+            int selectedIndex = this.cbxCountDirection.SelectedIndex;
             if (selectedIndex == -1) return;
 
             CountDirection cdCountDirection;
@@ -567,7 +554,7 @@ namespace MelriTix
 
         private void cbxExclusionDate_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = (int)this.cbxExclusionDate.SelectedIndex;
+            int selectedIndex = this.cbxExclusionDate.SelectedIndex;
             if (selectedIndex == -1) return;
 
             CountExclusionDateSet cexExclusionDateSet;
@@ -593,7 +580,7 @@ namespace MelriTix
 
         private void cbxCountDirection2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = (int)this.cbxCountDirection2.SelectedIndex;
+            int selectedIndex = this.cbxCountDirection2.SelectedIndex;
             if (selectedIndex == -1) return;
 
             CountDirection cdCountDirection;
@@ -604,7 +591,7 @@ namespace MelriTix
 
         private void cbxExclusionDate2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = (int)this.cbxExclusionDate2.SelectedIndex;
+            int selectedIndex = this.cbxExclusionDate2.SelectedIndex;
             if (selectedIndex == -1) return;
 
             CountExclusionDateSet cexExclusionDateSet;
@@ -630,7 +617,7 @@ namespace MelriTix
 
         private void cbxCountDirection3_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = (int)this.cbxCountDirection3.SelectedIndex;
+            int selectedIndex = this.cbxCountDirection3.SelectedIndex;
             if (selectedIndex == -1) return;
 
             CountDirection cdCountDirection;
@@ -641,7 +628,7 @@ namespace MelriTix
 
         private void cbxExclusionDate3_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = (int)this.cbxExclusionDate3.SelectedIndex;
+            int selectedIndex = this.cbxExclusionDate3.SelectedIndex;
             if (selectedIndex == -1) return;
 
             CountExclusionDateSet cexExclusionDateSet;

@@ -120,9 +120,7 @@ namespace MelriTix.OriginalCalendar
                 fontHeight,
                 System.Drawing.GraphicsUnit.Point );
 
-            String strDate = strDayOfWeekText;
-
-            g.DrawString( strDate, font, fontBrush,
+            g.DrawString( strDayOfWeekText, font, fontBrush,
                 new System.Drawing.RectangleF( fPosX, fPosY, fWidth, fHeight ), format );
 
             font.Dispose();

@@ -102,9 +102,7 @@ namespace MelriTix.OriginalCalendar
                 fontHeight,
                 System.Drawing.GraphicsUnit.Point );
 
-            String strDate = strMonthText;
-
-            g.DrawString( strDate, font, fontBrush,
+            g.DrawString( strMonthText, font, fontBrush,
                 new System.Drawing.RectangleF( fPosX, fPosY, fWidth, fHeight ), format );
 
             font.Dispose();

@@ -89,8 +89,8 @@ namespace MelriTix.OriginalCalendar
             float	fImageHeight = 15*8 + iH_Padding*2;
 
             // A zero-sized picture box gives a scale of 0 and every cell collapses.
-            float	fScaleW = (float)pbxPBox.Width/fImageWidth;
-            float	fScaleH = (float)pbxPBox.Height/fImageHeight;
+            float	fScaleW = pbxPBox.Width/fImageWidth;
+            float	fScaleH = pbxPBox.Height/fImageHeight;
 
 
             //----------------------------------------
@@ -109,8 +109,8 @@ namespace MelriTix.OriginalCalendar
 
             cellMonth.mSetIndex( iIndex++ );
             cellMonth.mSetDimensions(
-                (float)(iW_Padding + iTxtPosX) * fScaleW, (float)(iH_Padding + iTxtPosY) * fScaleH,
-                (float)iTxtWidth * fScaleW, (float)iTxtHeight * fScaleH );
+                (iW_Padding + iTxtPosX) * fScaleW, (iH_Padding + iTxtPosY) * fScaleH,
+                iTxtWidth * fScaleW, iTxtHeight * fScaleH );
 
             CalCells.mAddDataToTail( cellMonth );
 
@@ -136,49 +136,39 @@ namespace MelriTix.OriginalCalendar
             int	iBtnNxtYrPosX = iBtnNxtMoPosX + iBtn_Width;
             int	iBtnNxtYrPosY = 4;
 
-            OpKind	okPrevMonth = OpKind.PreviousMonth;
-            OpKind	okNextMonth = OpKind.NextMonth;
-            OpKind	okPrevYear = OpKind.PreviousYear;
-            OpKind	okNextYear = OpKind.NextYear;
-
-            System.Drawing.Bitmap	bmpPrevMonth = MelriTix.Properties.Resources.PrevMonth;
-            System.Drawing.Bitmap	bmpNextMonth = MelriTix.Properties.Resources.NextMonth;
-            System.Drawing.Bitmap	bmpPrevYear = MelriTix.Properties.Resources.PrevYear;
-            System.Drawing.Bitmap	bmpNextYear = MelriTix.Properties.Resources.NextYear;
-
             CalCell_OpButton	cellOpPrevMonth = new CalCell_OpButton();
-            cellOpPrevMonth.mSetOp( okPrevMonth, bmpPrevMonth );
+            cellOpPrevMonth.mSetOp( OpKind.PreviousMonth, MelriTix.Properties.Resources.PrevMonth );
             cellOpPrevMonth.mSetIndex( iIndex++ );
             cellOpPrevMonth.mSetDimensions(
-                (float)iBtnPrvMoPosX * fScaleW, (float)iBtnPrvMoPosY * fScaleH,
-                (float)iBtn_Width * fScaleW, (float)iBtn_Height * fScaleH );
+                iBtnPrvMoPosX * fScaleW, iBtnPrvMoPosY * fScaleH,
+                iBtn_Width * fScaleW, iBtn_Height * fScaleH );
 
             CalCells.mAddDataToTail( cellOpPrevMonth );
 
             CalCell_OpButton	cellOpNextMonth = new CalCell_OpButton();
-            cellOpNextMonth.mSetOp( okNextMonth, bmpNextMonth );
+            cellOpNextMonth.mSetOp( OpKind.NextMonth, MelriTix.Properties.Resources.NextMonth );
             cellOpNextMonth.mSetIndex( iIndex++ );
             cellOpNextMonth.mSetDimensions(
-                (float)iBtnNxtMoPosX * fScaleW, (float)iBtnNxtMoPosY * fScaleH,
-                (float)iBtn_Width * fScaleW, (float)iBtn_Height * fScaleH );
+                iBtnNxtMoPosX * fScaleW, iBtnNxtMoPosY * fScaleH,
+                iBtn_Width * fScaleW, iBtn_Height * fScaleH );
 
             CalCells.mAddDataToTail( cellOpNextMonth );
 
             CalCell_OpButton	cellOpPrevYear = new CalCell_OpButton();
-            cellOpPrevYear.mSetOp( okPrevYear, bmpPrevYear );
+            cellOpPrevYear.mSetOp( OpKind.PreviousYear, MelriTix.Properties.Resources.PrevYear );
             cellOpPrevYear.mSetIndex( iIndex++ );
             cellOpPrevYear.mSetDimensions(
-                (float)iBtnPrvYrPosX * fScaleW, (float)iBtnPrvYrPosY * fScaleH,
-                (float)iBtnYr_Width * fScaleW, (float)iBtnYr_Height * fScaleH );
+                iBtnPrvYrPosX * fScaleW, iBtnPrvYrPosY * fScaleH,
+                iBtnYr_Width * fScaleW, iBtnYr_Height * fScaleH );
 
             CalCells.mAddDataToTail( cellOpPrevYear );
 
             CalCell_OpButton	cellOpNextYear = new CalCell_OpButton();
-            cellOpNextYear.mSetOp( okNextYear, bmpNextYear );
+            cellOpNextYear.mSetOp( OpKind.NextYear, MelriTix.Properties.Resources.NextYear );
             cellOpNextYear.mSetIndex( iIndex++ );
             cellOpNextYear.mSetDimensions(
-                (float)iBtnNxtYrPosX * fScaleW, (float)iBtnNxtYrPosY * fScaleH,
-                (float)iBtnYr_Width * fScaleW, (float)iBtnYr_Height * fScaleH );
+                iBtnNxtYrPosX * fScaleW, iBtnNxtYrPosY * fScaleH,
+                iBtnYr_Width * fScaleW, iBtnYr_Height * fScaleH );
 
             CalCells.mAddDataToTail( cellOpNextYear );
 
@@ -230,8 +220,8 @@ namespace MelriTix.OriginalCalendar
 
                 cellDayOfWeek.mSetIndex( iIndex++ );
                 cellDayOfWeek.mSetDimensions(
-                    (float)iDayPosX * fScaleW, (float)iDayPosY * fScaleH,
-                    (float)iDayWidth * fScaleW, (float)iDayHeight * fScaleH );
+                    iDayPosX * fScaleW, iDayPosY * fScaleH,
+                    iDayWidth * fScaleW, iDayHeight * fScaleH );
 
                 CalCells.mAddDataToTail( cellDayOfWeek );
             }
@@ -314,8 +304,8 @@ namespace MelriTix.OriginalCalendar
 
                 cellDate.mSetIndex( iIndex++ );
                 cellDate.mSetDimensions(
-                    (float)iCellPosX * fScaleW, (float)iCellPosY * fScaleH,
-                    (float)iCellWidth * fScaleW, (float)iCellHeight * fScaleH );
+                    iCellPosX * fScaleW, iCellPosY * fScaleH,
+                    iCellWidth * fScaleW, iCellHeight * fScaleH );
 
                 CalCells.mAddDataToTail( cellDate );
             }
