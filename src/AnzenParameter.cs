@@ -852,7 +852,7 @@ namespace MelriTix
                         return 0; // Init
                     }
 
-                    return 128; // Unknown Error
+                    return RET.ERR; // Unknown Error
                 }
             }
 

@@ -83,10 +83,10 @@ namespace MelriTix.OriginalCalendar
             //----------------------------------------
             //  描画用画像サイズを定義する
 
-            float	fImageWidth = 23*7 + iW_Padding*2;
+            float	fImageWidth = iW_CalCell*7 + iW_Padding*2;
             // The base size is 169×128 design units. Each axis is scaled on its own to fill the
             // box, so the aspect ratio is not kept.
-            float	fImageHeight = 15*8 + iH_Padding*2;
+            float	fImageHeight = iH_CalCell*8 + iH_Padding*2;
 
             // A zero-sized picture box gives a scale of 0 and every cell collapses.
             float	fScaleW = pbxPBox.Width/fImageWidth;
@@ -128,13 +128,13 @@ namespace MelriTix.OriginalCalendar
             // month at 88, just right of the caption, which ends at 73. Next month is at 126 and
             // next year at 149.
             int	iBtnPrvYrPosX = 73;
-            int	iBtnPrvYrPosY = 4;
+            int	iBtnPrvYrPosY = iH_Padding;
             int	iBtnPrvMoPosX = iBtnPrvYrPosX + iBtnYr_Width;
-            int	iBtnPrvMoPosY = 4;
+            int	iBtnPrvMoPosY = iH_Padding;
             int	iBtnNxtMoPosX = 126;
-            int	iBtnNxtMoPosY = 4;
+            int	iBtnNxtMoPosY = iH_Padding;
             int	iBtnNxtYrPosX = iBtnNxtMoPosX + iBtn_Width;
-            int	iBtnNxtYrPosY = 4;
+            int	iBtnNxtYrPosY = iH_Padding;
 
             CalCell_OpButton	cellOpPrevMonth = new CalCell_OpButton();
             cellOpPrevMonth.mSetOp( OpKind.PreviousMonth, MelriTix.Properties.Resources.PrevMonth );
