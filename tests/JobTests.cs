@@ -15,7 +15,7 @@ namespace MelriTix.Tests
     public class JobTests
     {
         [Fact]
-        public void Job1_StartShowsTrayIconStartsCounterAndASecondLaunchExits()
+        public void StartShowsTrayIconStartsCounterAndASecondLaunchExits()
         {
             string strDir = TestKit.mFreshAppDir();
             using (Form1 f = new Form1())
@@ -44,7 +44,7 @@ namespace MelriTix.Tests
         }
 
         [Fact]
-        public void Job2_SettingsFileIsWrittenOnFirstRunAndLoadsBackFieldForField()
+        public void SettingsFileIsWrittenOnFirstRunAndLoadsBackFieldForField()
         {
             string strDir = TestKit.mFreshAppDir();
             AnzenParameter ap = new AnzenParameter();
@@ -72,7 +72,7 @@ namespace MelriTix.Tests
         }
 
         [Fact]
-        public void Job3_SettingsDialogCancelKeepsAndOkSavesAndRestartsTheCounter()
+        public void SettingsDialogCancelKeepsAndOkSavesAndRestartsTheCounter()
         {
             string strDir = TestKit.mFreshAppDir();
             string strCsv = TestKit.mTempCsv();
@@ -113,7 +113,7 @@ namespace MelriTix.Tests
         }
 
         [Fact]
-        public void Job4_CounterWritesCountsAndDateToTheCsvInShiftJis()
+        public void CounterWritesCountsAndDateToTheCsvInShiftJis()
         {
             string strCsv = TestKit.mTempCsv();
             TestKit.mRunCounter(TestKit.mParams(10, strCsv, 3), new CountExclusionList(), ac =>
@@ -126,7 +126,7 @@ namespace MelriTix.Tests
         }
 
         [Fact]
-        public void Job5_StatusChangesShowFailureThenSuccessBalloons()
+        public void StatusChangesShowFailureThenSuccessBalloons()
         {
             TestKit.mFreshAppDir();
             using (Form1 f = new Form1())
@@ -153,7 +153,7 @@ namespace MelriTix.Tests
         }
 
         [Fact]
-        public void Job6_ExitRemovesIconStopsCounterAndEndsTheMessageLoop()
+        public void ExitRemovesIconStopsCounterAndEndsTheMessageLoop()
         {
             // Mono posts Application.Exit's quit to the first thread that used WinForms, so the
             // program's one UI thread is given a domain of its own.
@@ -185,7 +185,7 @@ namespace MelriTix.Tests
         }
 
         [Fact]
-        public void Job7_ExclusionSetEditedInTheCalendarIsSavedAndLeftOutOfTheCount()
+        public void ExclusionSetEditedInTheCalendarIsSavedAndLeftOutOfTheCount()
         {
             bool bSwitch = SwitchFuse.bDISABLE_EXCLUSIONDATE;
             SwitchFuse.bDISABLE_EXCLUSIONDATE = false;
@@ -226,7 +226,7 @@ namespace MelriTix.Tests
         }
 
         [Fact]
-        public void Job8_CountDownCountsTheDaysLeftRoundedUp()
+        public void CountDownCountsTheDaysLeftRoundedUp()
         {
             bool bSwitch = SwitchFuse.bDISABLE_COUNTDIRECTION;
             SwitchFuse.bDISABLE_COUNTDIRECTION = false;
