@@ -112,9 +112,9 @@ namespace MelriTix.OriginalCalendar
         }
 
 
-        public int mSetOp( OpKind opInOpKind, System.Drawing.Bitmap bmpInOpIcon )
+        public int mSetOp( OpKind okInOpKind, System.Drawing.Bitmap bmpInOpIcon )
         {
-            this.okOpKind = opInOpKind;
+            this.okOpKind = okInOpKind;
             this.bmpOpIcon = bmpInOpIcon;
             return RET.S;
         }
